@@ -68,7 +68,7 @@ public class FruitPunHandler : MonoBehaviour
         else if(Punning == 7 && !BananaText.Playing && !OrangeText.Playing)
         {
             Punning++;
-            BananaText.FilePath = "GameText/OrangePunText";
+            BananaText.FilePath = "GameText/BananaPunText4";
             BananaText.Play();
         }
         else if(Punning == 8 && !BananaText.Playing && !OrangeText.Playing)

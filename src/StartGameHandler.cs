@@ -70,6 +70,7 @@ public class StartGameHandler : MonoBehaviour
             Player.GetComponent<FPNonVRController>().FreezeAllMovement = false;
             Player.GetComponent<FPNonVRController>().FreezeHeadRotation = false;
 
+            BoundaryTrigger.Started = true;
             // With the sequence skipped, turning this off also stops FixedUpdate, so the steps
             // never run.
             gameObject.SetActive(false);
@@ -102,11 +103,10 @@ public class StartGameHandler : MonoBehaviour
         }
         else
         {
-            // VR FreezeAllMovement is not cleared here, unlike the desktop controller.
             Player.GetComponent<VRController>().walking = true;
             Player.GetComponent<VRController>().horizontalMovement = true;
             Player.GetComponent<VRController>().FreezeHeadRotation = false;
-           
+            Player.GetComponent<VRController>().FreezeAllMovement = false;
 
             Player.GetComponent<FPNonVRController>().walking = true;
             Player.GetComponent<FPNonVRController>().FreezeAllMovement = false;
@@ -117,6 +117,7 @@ public class StartGameHandler : MonoBehaviour
             Deertra.SetActive(true);
             Player.transform.position = DockStartLocation;
             Player.transform.rotation = DockStartRotation;
+            BoundaryTrigger.Started = true;
             // Turning itself off ends the sequence for good.
             gameObject.SetActive(false);
         }
