@@ -19,7 +19,7 @@ public class DialogueTests : Scene
 
     public DialogueTests()
     {
-        GameObject.Find("StartGameHandler").GetComponent<StartGameHandler>().PlayStartAnimation = false;
+        SkipOpening();
     }
 
     [Fact]

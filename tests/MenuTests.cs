@@ -9,7 +9,7 @@ public class MenuTests : Scene
 
     public MenuTests()
     {
-        GameObject.Find("StartGameHandler").GetComponent<StartGameHandler>().PlayStartAnimation = false;
+        SkipOpening();
         menu = new GameObject("MenuController").AddComponent<MenuController>();
         menu.Menu = new GameObject("Menu");
         menu.QuitModal = new GameObject("QuitModal");

@@ -11,22 +11,11 @@ public class ObjectTests : Scene
 
     public ObjectTests()
     {
-        GameObject.Find("StartGameHandler").GetComponent<StartGameHandler>().PlayStartAnimation = false;
+        SkipOpening();
         EnvironmentVariables.ObjectClusters = new HashSet<ObjectCluster>();
     }
 
     PickUpObject Pick => Player.GetComponent<PickUpObject>();
-
-    static GameObject Box(string name, Vector3 position)
-    {
-        GameObject box = new GameObject(name) { tag = "Interactable" };
-        box.transform.position = position;
-        box.AddComponent<BoxCollider>();
-        box.AddComponent<Rigidbody>();
-        box.AddComponent<InteractableObject>();
-        box.AddComponent<MeshRenderer>();
-        return box;
-    }
 
     static GameObject Trigger(string name, string tag, Vector3 position, Vector3 size)
     {
@@ -36,14 +25,6 @@ public class ObjectTests : Scene
         box.isTrigger = true;
         box.size = size;
         return trigger;
-    }
-
-    static void Click()
-    {
-        Input.SetAxis("Fire1", 1);
-        Host.Frame();
-        Input.SetAxis("Fire1", 0);
-        Host.Frame();
     }
 
     static void Carry(GameObject box)
@@ -57,6 +38,18 @@ public class ObjectTests : Scene
     {
         Input.PressButton("GlueButton");
         Host.Frame();
+    }
+
+    // A carried, glued to B beside it.
+    static (GameObject, GameObject) GluedPair()
+    {
+        GameObject a = Interactable("A", Aim);
+        GameObject b = Interactable("B", new Vector3(5, 0, 10));
+        ToggleGlue();
+        Carry(a);
+        b.transform.position = Aim + Beside;
+        Host.Frame();
+        return (a, b);
     }
 
     static bool Gravity(GameObject box) => box.GetComponent<Rigidbody>().useGravity;
@@ -77,7 +70,7 @@ public class ObjectTests : Scene
     [Fact]
     public void ClickCarriesTheObjectWeightlessScrollPushesKeysTurnAndClickDrops()
     {
-        GameObject box = Box("Crate", Aim);
+        GameObject box = Interactable("Crate", Aim);
         Carry(box);
         Assert.Same(box, Pick.CarriedObject);
         Assert.False(Gravity(box));
@@ -99,12 +92,7 @@ public class ObjectTests : Scene
     [Fact]
     public void GlueJoinsTouchedObjectIntoOneClusterCarriedAsOneUntilGlueGoesOff()
     {
-        GameObject a = Box("A", Aim);
-        GameObject b = Box("B", new Vector3(5, 0, 10));
-        ToggleGlue();
-        Carry(a);
-        b.transform.position = Aim + Beside;
-        Host.Frame();
+        var (a, b) = GluedPair();
 
         ObjectCluster cluster = ClusterOf(a);
         Assert.NotNull(cluster);
@@ -132,7 +120,7 @@ public class ObjectTests : Scene
         CameraVignette vignette = new GameObject("Vignette").AddComponent<CameraVignette>();
         vignette.CameraVignetteCanvas = canvas;
         vignette.VignetteImage = image;
-        GameObject box = Box("Crate", Aim);
+        GameObject box = Interactable("Crate", Aim);
         Carry(box);
         ParticleSystem particles = box.GetComponentInChildren<ParticleSystem>();
         Assert.Equal(Color.white, particles.main.startColor.color);
@@ -164,7 +152,7 @@ public class ObjectTests : Scene
     public void ObjectInWaterIsBackAtItsStartPoseASecondLater()
     {
         Trigger("Lake", "water", new Vector3(0, -20, 0), new Vector3(10, 1, 10));
-        GameObject box = Box("Crate", new Vector3(5, 0.5f, 5));
+        GameObject box = Interactable("Crate", new Vector3(5, 0.5f, 5));
         Host.Frame();
         box.transform.position = new Vector3(0, -20, 0);
         box.transform.rotation = Quaternion.Euler(30, 0, 0);
@@ -181,7 +169,7 @@ public class ObjectTests : Scene
     {
         GameObject text = new GameObject("Text");
         GameObject well = Well(text);
-        GameObject peach = Box("Peach", Aim);
+        GameObject peach = Interactable("Peach", Aim);
         Carry(peach);
         Click();
         peach.transform.position = well.transform.position;
@@ -200,7 +188,7 @@ public class ObjectTests : Scene
     [Fact]
     public void CarryDistanceIsClampedToHalfAndOneAndAHalfTimesCarryDistance()
     {
-        GameObject box = Box("Crate", Aim);
+        GameObject box = Interactable("Crate", Aim);
         Carry(box);
 
         Input.SetAxis("Mouse ScrollWheel", 1);
@@ -215,7 +203,7 @@ public class ObjectTests : Scene
     [Fact]
     public void CarriedObjectIsDroppedOnlyWhenBlockedAndMoreThanThreeFromItsTarget()
     {
-        GameObject box = Box("Crate", Aim);
+        GameObject box = Interactable("Crate", Aim);
         Carry(box);
 
         Player.transform.rotation = Quaternion.Euler(0, 90, 0);
@@ -239,10 +227,10 @@ public class ObjectTests : Scene
     [Fact]
     public void GluingIntoAnotherClusterMergesItIntoTheCarriedOnesCluster()
     {
-        GameObject a = Box("A", new Vector3(-10, 0, 10));
-        GameObject b = Box("B", new Vector3(-12, 0, 10));
-        GameObject c = Box("C", new Vector3(-14, 0, 10));
-        GameObject d = Box("D", new Vector3(-16, 0, 10));
+        GameObject a = Interactable("A", new Vector3(-10, 0, 10));
+        GameObject b = Interactable("B", new Vector3(-12, 0, 10));
+        GameObject c = Interactable("C", new Vector3(-14, 0, 10));
+        GameObject d = Interactable("D", new Vector3(-16, 0, 10));
         ToggleGlue();
         Carry(c);
         d.transform.position = Aim + Beside;
@@ -269,12 +257,7 @@ public class ObjectTests : Scene
     public void ClusterRespawnsOnlyOnceAllItsMembersAreUnderWater()
     {
         Trigger("Lake", "water", new Vector3(0, -20, 0), new Vector3(10, 1, 10));
-        GameObject a = Box("A", Aim);
-        GameObject b = Box("B", new Vector3(5, 0, 10));
-        ToggleGlue();
-        Carry(a);
-        b.transform.position = Aim + Beside;
-        Host.Frame();
+        var (a, b) = GluedPair();
         Click();
 
         a.transform.position = new Vector3(0, -20, 0);
@@ -294,9 +277,9 @@ public class ObjectTests : Scene
         Trigger("Lake", "water", new Vector3(0, -20, 0), new Vector3(10, 1, 10));
         Trigger("WorldBoundary", "WorldBoundary", Vector3.zero, new Vector3(100, 100, 100));
         new GameObject("RockRespawn").transform.position = new Vector3(7, 7, 7);
-        GameObject rock = Box("Boulder", new Vector3(-5, 0, 5));
+        GameObject rock = Interactable("Boulder", new Vector3(-5, 0, 5));
         rock.transform.parent = new GameObject("Blockage").transform;
-        GameObject ball = Box("Ball", new Vector3(5, 0, 5));
+        GameObject ball = Interactable("Ball", new Vector3(5, 0, 5));
         Host.Frame();
         rock.transform.position = new Vector3(0, -20, 0);
         ball.transform.position = new Vector3(200, 0, 0);
@@ -310,7 +293,7 @@ public class ObjectTests : Scene
     public void WellRemovesTheOldestClonesPastDuplicateCountAndTheEarlierSource()
     {
         GameObject well = Well(new GameObject("Text"));
-        GameObject peach = Box("Peach", Aim);
+        GameObject peach = Interactable("Peach", Aim);
         Carry(peach);
         Click();
         peach.transform.position = well.transform.position;

@@ -7,14 +7,9 @@ public class PlayerTests : Scene
 {
     Transform Head => Player.transform.GetChild(0);
 
-    void Free()
-    {
-        GameObject.Find("StartGameHandler").GetComponent<StartGameHandler>().PlayStartAnimation = false;
-    }
-
     void FreeVr()
     {
-        Free();
+        SkipOpening();
         Player.GetComponent<FPNonVRController>().active = false;
         Player.GetComponent<VRController>().vrHead = Head.gameObject;
     }
@@ -35,7 +30,7 @@ public class PlayerTests : Scene
     [Fact]
     public void DesktopPlayerWalksAlongItsHeadingTurnsWithTheMouseAndJumpsWhenGrounded()
     {
-        Free();
+        SkipOpening();
         // Grounding comes from OnTriggerStay against a solid box, so the player needs a trigger.
         Player.AddComponent<BoxCollider>().isTrigger = true;
         Box("Ground", new Vector3(0, -1, 0)).transform.localScale = new Vector3(50, 1, 50);
@@ -62,7 +57,7 @@ public class PlayerTests : Scene
     [Fact]
     public void FrozenDesktopPlayerIgnoresInput()
     {
-        Free();
+        SkipOpening();
         Host.Frame();
         Player.GetComponent<FPNonVRController>().FreezeAllMovement = true;
         Input.SetAxis("Vertical", 1);
@@ -78,7 +73,7 @@ public class PlayerTests : Scene
     [Fact]
     public void PlayerInWaterRespawnsAtTheLastZoneCheckpointAQuarterSecondLater()
     {
-        Free();
+        SkipOpening();
         Box("ZoneForest", Vector3.zero, true);
         Box("water", new Vector3(0, 0, 10), true);
         Host.Frame();
@@ -97,7 +92,7 @@ public class PlayerTests : Scene
     public void LeavingTheBoundaryOrTouchingRespawnTriggersSendsThePlayerBack()
     {
         Vector3 dock = new Vector3(-102.26f, 0.31f, -105.3f);
-        Free();
+        SkipOpening();
         Box("WorldBoundary", Vector3.zero, true).transform.localScale = Vector3.one * 10;
         Box("Respawn", new Vector3(20, 0, 0), true).AddComponent<RespawnTrigger>();
         Box("BoatRespawn", new Vector3(40, 0, 0), true).AddComponent<BoatRespawnTrigger>();
@@ -178,7 +173,7 @@ public class PlayerTests : Scene
     [Fact]
     public void AimedInteractableIsHighlightedOrangeUnderGlueAndGetsItsOwnMaterialBack()
     {
-        Free();
+        SkipOpening();
         GameObject box = Box("Interactable", new Vector3(0, 0.8f, 4));
         box.AddComponent<MeshRenderer>().material = new Material(Shader.Find("Rock"));
         box.AddComponent<InteractableObject>();
@@ -199,7 +194,7 @@ public class PlayerTests : Scene
     [Fact]
     public void LeverHighlightsOnlyCloserThanItsMinDistanceToTurn()
     {
-        Free();
+        SkipOpening();
         GameObject lever = Box("Highlightable", new Vector3(0, 0.8f, 7.2f));
         lever.name = "LeverObject";
         lever.AddComponent<MeshRenderer>();
@@ -228,7 +223,7 @@ public class PlayerTests : Scene
     [Fact]
     public void SprintToggledByFire3LastsUntilMovementStops()
     {
-        Free();
+        SkipOpening();
         Host.Frame();
         Input.SetAxis("Vertical", 1);
         Input.SetAxis("Fire3", 1);
@@ -262,7 +257,7 @@ public class PlayerTests : Scene
     [Fact]
     public void EyePitchStopsAt60DegreesEitherWay()
     {
-        Free();
+        SkipOpening();
         Input.SetAxis("Mouse Y", 1);
         Host.Frames(20);
         Assert.Equal(300f, Head.localEulerAngles.x, 2);

@@ -54,9 +54,9 @@ public class PuzzleTests : Scene
         new GameObject("GateTrigger").AddComponent<GateTriggerHandler>();
         DoorLock doorLock = Box("Lock", Vector3.one * 50, false, new GameObject("Lighthouse")).AddComponent<DoorLock>();
         doorLock.Door = new GameObject("Door").AddComponent<DoorMovement>();
-        GameObject key = doorLock.DoorKey = WorldTests.Interactable("Key", new Vector3(0, 0.8f, 3));
+        GameObject key = doorLock.DoorKey = Interactable("Key", new Vector3(0, 0.8f, 3));
         Host.Frames(2);
-        WorldTests.Click();
+        Click();
 
         foreach (int angle in new[] { 0, 90, 180 })
         {
@@ -81,7 +81,7 @@ public class PuzzleTests : Scene
         house.Light.SetActive(false);
         events.BeginGame();
         Host.Frames(2);
-        WorldTests.Click();
+        Click();
         Host.Frames(20);
 
         Assert.InRange(Quaternion.Angle(Quaternion.identity, house.LeverController.transform.rotation), 60, 65);

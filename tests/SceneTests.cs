@@ -7,7 +7,7 @@ public class SceneTests : Scene
 {
     public SceneTests()
     {
-        GameObject.Find("StartGameHandler").GetComponent<StartGameHandler>().PlayStartAnimation = false;
+        SkipOpening();
     }
 
     static string Asked => SceneManager.GetActiveScene().name;

@@ -137,7 +137,7 @@ public class TutorialTests : Scene
     void World()
     {
         EnvironmentVariables.ObjectClusters.Clear();
-        GameObject.Find("StartGameHandler").GetComponent<StartGameHandler>().PlayStartAnimation = false;
+        SkipOpening();
         GameObject deer = new GameObject("TalkingDeer1");
         deer.AddComponent<FacingText>().SpeakingObject = deer;
         Boxes("HintBoxes", 4);
@@ -211,25 +211,6 @@ public class TutorialTests : Scene
             Island.Child(boxes, name + i, Vector3.zero).SetActive(false);
         }
         return boxes;
-    }
-
-    static GameObject Interactable(string name, Vector3 at)
-    {
-        GameObject thing = new GameObject(name) { tag = "Interactable" };
-        thing.transform.position = at;
-        thing.AddComponent<BoxCollider>();
-        thing.AddComponent<Rigidbody>();
-        thing.AddComponent<MeshRenderer>();
-        thing.AddComponent<InteractableObject>();
-        return thing;
-    }
-
-    static void Click()
-    {
-        Input.SetAxis("Fire1", 1);
-        Host.Frame();
-        Input.SetAxis("Fire1", 0);
-        Host.Frame();
     }
 
     static void Hold(KeyCode first, KeyCode second)

@@ -14,7 +14,7 @@ public class WorldTests : Scene
     // A free player, the hidden area boxes and the hidden tokens in front of the player.
     internal static WorldEvents Areas()
     {
-        GameObject.Find("StartGameHandler").GetComponent<StartGameHandler>().PlayStartAnimation = false;
+        SkipOpening();
         GameObject hints = new GameObject("HintBoxes"), texts = new GameObject("TextBoxes");
         for (int i = 0; i < 7; i++)
         {
@@ -32,30 +32,12 @@ public class WorldTests : Scene
         return events;
     }
 
-    internal static GameObject Interactable(string name, Vector3 position)
-    {
-        GameObject obj = new GameObject(name) { tag = "Interactable" };
-        obj.transform.position = position;
-        obj.AddComponent<BoxCollider>();
-        obj.AddComponent<Rigidbody>();
-        obj.AddComponent<InteractableObject>();
-        obj.AddComponent<MeshRenderer>();
-        return obj;
-    }
-
     internal static TextHandler Speaker(GameObject obj)
     {
         obj.AddComponent<FacingText>().SpeakingObject = obj;
         TextHandler text = obj.AddComponent<TextHandler>();
         text.TextBox = obj.AddComponent<Text>();
         return text;
-    }
-
-    internal static void Click()
-    {
-        Input.SetAxis("Fire1", 1);
-        Host.Frame();
-        Input.SetAxis("Fire1", 0);
     }
 
     static GameObject Token(string name)
@@ -97,7 +79,7 @@ public class WorldTests : Scene
         Assert.True(events.ForestComplete);
         Assert.True(platform.activeSelf);
         Assert.Equal(new Vector3(41.958f, 2.229f, -122.684f), Player.transform.position);
-        Host.Frames(499);
+        Host.Frames(498);
         Assert.True(platform.activeSelf);
         Host.Frame();
         Assert.False(platform.activeSelf);
