@@ -175,7 +175,7 @@ public class PlayerTests : Scene
     {
         SkipOpening();
         GameObject box = Box("Interactable", new Vector3(0, 0.8f, 4));
-        box.AddComponent<MeshRenderer>().material = new Material(Shader.Find("Rock"));
+        box.AddComponent<MeshRenderer>().materials = new[] { new Material(Shader.Find("Rock")) };
         box.AddComponent<InteractableObject>();
         Host.Frames(2);
 

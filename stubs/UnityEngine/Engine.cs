@@ -219,11 +219,7 @@ namespace UnityEngine
     {
         Material[] list = { new Material(Shader.Find("Standard")) };
 
-        public Material material
-        {
-            get => list[0];
-            set => list[0] = value;
-        }
+        public Material material => list[0];
 
         // A copy of the array; setting it replaces the renderer's own.
         public Material[] materials

@@ -226,10 +226,6 @@ namespace UnityEngine
                 }
                 return new Vector3(Wrap(pitch), Wrap(yaw), Wrap(roll));
             }
-            set
-            {
-                this = Euler(value);
-            }
         }
 
         public static Quaternion AngleAxis(float angle, Vector3 axis)
