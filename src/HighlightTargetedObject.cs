@@ -313,7 +313,9 @@ public class HighlightTargetedObject : MonoBehaviour
 
     {
 
-        var matArray = HighlightedObject.GetComponent<Renderer>().materials;
+        var ObjectRenderer = (HighlightedObject.GetComponent<Renderer>() == null) ? HighlightedObject.transform.parent.gameObject.GetComponentInChildren<Renderer>() : HighlightedObject.GetComponent<Renderer>();
+
+        var matArray = ObjectRenderer.materials;
 
  
 
@@ -329,7 +331,7 @@ public class HighlightTargetedObject : MonoBehaviour
 
  
 
-        HighlightedObject.GetComponent<Renderer>().materials = matArray;
+        ObjectRenderer.materials = matArray;
 
     }
 

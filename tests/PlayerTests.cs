@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class PlayerTests : Scene
@@ -189,6 +190,30 @@ public class PlayerTests : Scene
         Player.transform.rotation = Quaternion.Euler(0, 180, 0);
         Host.Frame();
         Assert.Equal("Rock", box.GetComponent<Renderer>().material.shader.name);
+    }
+
+    [Fact]
+    public void AimedTextWithNoRendererTurnsItsBubbleOrangeUnderGlueAndBack()
+    {
+        SkipOpening();
+        GameObject bubble = new GameObject("Bubble");
+        bubble.transform.position = new Vector3(0, 0.8f, 4);
+        bubble.AddComponent<FacingText>().SpeakingObject = bubble;
+        GameObject words = Island.Child(bubble, "Words", Vector3.zero);
+        words.AddComponent<BoxCollider>();
+        words.AddComponent<TextHandler>().TextBox = words.AddComponent<Text>();
+        Renderer back = Island.Child(bubble, "Back", Vector3.zero).AddComponent<MeshRenderer>();
+        back.materials = new[] { new Material(Shader.Find("Bubble")) };
+        Host.Frames(2);
+        Assert.Equal("Custom/StandardHighlight", back.material.shader.name);
+
+        Input.PressButton("GlueButton");
+        Host.Frames(2);
+        Assert.Equal("Custom/StandardHighlightOrange", back.material.shader.name);
+
+        Input.PressButton("GlueButton");
+        Host.Frames(2);
+        Assert.Equal("Custom/StandardHighlight", back.material.shader.name);
     }
 
     [Fact]
