@@ -265,7 +265,7 @@ public class InteractableObject : MonoBehaviour {
     }
 
     public void Rotate (Vector3 direction, float RotationVelocity) {
-        transform.Rotate(direction * RotationVelocity);
+        transform.Rotate(direction * RotationVelocity, Space.World);
     }
 
     public bool isColliding () {

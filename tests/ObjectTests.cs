@@ -201,6 +201,20 @@ public class ObjectTests : Scene
     }
 
     [Fact]
+    public void UpKeyTipsATurnedObjectAboutTheLevelAxisAcrossTheView()
+    {
+        GameObject box = Interactable("Crate", Aim);
+        box.transform.rotation = Quaternion.Euler(0, 90, 0);
+        Carry(box);
+        Input.SetKey(KeyCode.I, true);
+        Host.Frames(10);
+
+        Vector3 up = box.transform.up;
+        Assert.Equal(0, up.x, 3);
+        Assert.Equal(0.208f, up.z, 3);
+    }
+
+    [Fact]
     public void CarriedObjectIsDroppedOnlyWhenBlockedAndMoreThanThreeFromItsTarget()
     {
         GameObject box = Interactable("Crate", Aim);

@@ -13,6 +13,12 @@ namespace UnityEngine
         DontSave = 52
     }
 
+    public enum Space
+    {
+        World,
+        Self
+    }
+
     [AttributeUsage(AttributeTargets.Field)]
     public class HideInInspector : Attribute
     {
@@ -337,6 +343,18 @@ namespace UnityEngine
         public void Rotate(Vector3 eulers)
         {
             localRotation = localRotation * Quaternion.Euler(eulers);
+        }
+
+        public void Rotate(Vector3 eulers, Space relativeTo)
+        {
+            if (relativeTo == Space.World)
+            {
+                rotation = Quaternion.Euler(eulers) * rotation;
+            }
+            else
+            {
+                Rotate(eulers);
+            }
         }
 
         public void RotateAround(Vector3 point, Vector3 axis, float angle)
