@@ -11,7 +11,10 @@ public static class Island
     public static GameObject Build()
     {
         GameObject player = new GameObject("NVRPlayer") { tag = "Player" };
-        player.AddComponent<BoxCollider>().size = new Vector3(1, 2, 1);
+        BoxCollider body = player.AddComponent<BoxCollider>();
+        body.size = new Vector3(1, 2, 1);
+        // Grounding comes only from OnTriggerStay against a solid box, so the player's box is a trigger.
+        body.isTrigger = true;
         player.AddComponent<Rigidbody>();
         GameObject head = Child(player, "Head", new Vector3(0, 0.8f, 0));
         head.tag = "MainCamera";

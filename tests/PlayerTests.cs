@@ -32,8 +32,6 @@ public class PlayerTests : Scene
     public void DesktopPlayerWalksAlongItsHeadingTurnsWithTheMouseAndJumpsWhenGrounded()
     {
         SkipOpening();
-        // Grounding comes from OnTriggerStay against a solid box, so the player needs a trigger.
-        Player.AddComponent<BoxCollider>().isTrigger = true;
         Box("Ground", new Vector3(0, -1, 0)).transform.localScale = new Vector3(50, 1, 50);
         Host.Frame();
         Player.transform.rotation = Quaternion.Euler(0, 90, 0);
