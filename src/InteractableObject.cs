@@ -244,11 +244,10 @@ public class InteractableObject : MonoBehaviour {
 
         GameObject CarriedObject = GameObject.FindGameObjectWithTag("Player").GetComponent<PickUpObject>().CarriedObject;
 
-        // Gravity is restored only when a different object is still being carried; if this object
-        // is the carried one it keeps floating.
-        bool otherObjectIsCarried = CarriedObject != null && !CarriedObject.GetInstanceID().Equals(gameObject.GetInstanceID());
+        // Gravity is restored unless this object is the carried one, which keeps floating.
+        bool thisObjectIsCarried = CarriedObject != null && CarriedObject.GetInstanceID().Equals(gameObject.GetInstanceID());
 
-        if (otherObjectIsCarried)
+        if (!thisObjectIsCarried)
             RB.useGravity = true;
         Cluster = null;
 
