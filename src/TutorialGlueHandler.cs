@@ -29,7 +29,8 @@ public class TutorialGlueHandler : MonoBehaviour
     }
 
     void Update() {
-        if(isLogHere && isRockOneHere && isRockTwoHere) {
+        // Advances only in the glue step, state 4.
+        if(isLogHere && isRockOneHere && isRockTwoHere && events.CurrentState == 4) {
             events.AdvanceState();
             // Disabling the object stops Update and keeps AdvanceState from running again.
             gameObject.SetActive(false);

@@ -58,8 +58,10 @@ public class TutorialTests : Scene
         AdvancesOnlyIn<BoxHandler>(1, Interactable("Rock", new Vector3(60, 0, 60)));
         AdvancesOnlyIn<FruitStandHandler>(1, pear);
         AdvancesOnlyIn<BoxHandler2>(2, pear);
-        AdvancesOnlyIn<DockTriggerHandler>(2, Interactable("tutrock", new Vector3(60, 0, 60)),
-            Interactable("tutrock2", new Vector3(60, 0, 60)), Interactable("tutlog", new Vector3(60, 0, 60)));
+        GameObject[] rocksAndLog = { Interactable("tutrock", new Vector3(60, 0, 60)),
+            Interactable("tutrock2", new Vector3(60, 0, 60)), Interactable("tutlog", new Vector3(60, 0, 60)) };
+        AdvancesOnlyIn<DockTriggerHandler>(2, rocksAndLog);
+        AdvancesOnlyIn<TutorialGlueHandler>(4, rocksAndLog);
         AdvancesOnlyIn<TutorialDoneTrigger>(5, Player);
         Assert.False(GameObject.Find("TalkingDeer1"));
     }
