@@ -94,6 +94,8 @@ public class FPNonVRController : MonoBehaviour
 
     private bool isPaused;
 
+    private bool cursorFreed;
+
     private Vector3 SavedCameraLoc;
 
     private Quaternion SavedCameraRotation;
@@ -195,13 +197,18 @@ public class FPNonVRController : MonoBehaviour
 
             {
 
+                cursorFreed = true;
+
                 Cursor.lockState = CursorLockMode.None;
 
             }
 
-            else
+            // Escape leaves the cursor free until the next click.
+            else if (!cursorFreed || InputManager.GetLeftMousePressed())
 
             {
+
+                cursorFreed = false;
 
                 Cursor.lockState = CursorLockMode.Locked;
 
@@ -347,6 +354,8 @@ public class FPNonVRController : MonoBehaviour
  
 
         Rect buttonRect = new Rect(Screen.width / 2, Screen.height / 2, reticleSize, reticleSize);
+
+        GUI.DrawTexture(buttonRect, reticleTexture);
 
     }
 

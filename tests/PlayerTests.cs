@@ -51,6 +51,13 @@ public class PlayerTests : Scene
         Assert.Equal(94f, Player.transform.eulerAngles.y, 3);
         Assert.True(Player.GetComponent<Rigidbody>().velocity.y > 1f);
         Assert.Equal(CursorLockMode.None, Cursor.lockState);
+        Assert.Equal((new Rect(960, 540, 12, 12), Player.GetComponent<FPNonVRController>().reticleTexture), GUI.Drawn.Last());
+
+        Input.SetKey(KeyCode.Escape, false);
+        Host.Frame();
+        Assert.Equal(CursorLockMode.None, Cursor.lockState);
+        Click();
+        Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
     }
 
     [Fact]

@@ -101,6 +101,17 @@ namespace UnityEngine
         public static CursorLockMode lockState;
     }
 
+    public static class GUI
+    {
+        // Stand-in only: each texture asked for, with its place, in order; nothing is drawn.
+        public static readonly List<(Rect, Texture)> Drawn = new List<(Rect, Texture)>();
+
+        public static void DrawTexture(Rect position, Texture image)
+        {
+            Drawn.Add((position, image));
+        }
+    }
+
     public class Camera : Behaviour
     {
         // The first active camera tagged "MainCamera".
