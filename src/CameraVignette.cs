@@ -30,10 +30,12 @@ public class CameraVignette : MonoBehaviour
         if ((GluingEnabled == false) && GlueObjectScript.GetGluingEnabled())
         {
             CameraVignetteCanvas.SetActive(true);
+            StopAllCoroutines();
             StartCoroutine(FadeVignetteIn());
         }
         else if ((GluingEnabled == true) && (GlueObjectScript.GetGluingEnabled() == false))
         {
+            StopAllCoroutines();
             StartCoroutine(FadeVignetteOut());
         }
 

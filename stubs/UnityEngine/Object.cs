@@ -251,6 +251,11 @@ namespace UnityEngine
             Host.StopCoroutine(routine);
         }
 
+        public void StopAllCoroutines()
+        {
+            Host.StopCoroutines(this);
+        }
+
         public static void print(object message)
         {
             Debug.Log(message);
