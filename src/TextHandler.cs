@@ -68,6 +68,7 @@ public class TextHandler : MonoBehaviour
     public void Play()
     {
         Playing = true;
+        FinishedSpeaking = false;
         Active = false;
         if(LastScroll != null)
         {
