@@ -104,7 +104,7 @@ public class VRController : MonoBehaviour
 					internalRotateTimer--;
 
 				}
-				else if(rotX > .8 || rotX < -.8){ //if multiple inputs come in after delay, timer is reset and rotation sequence begins
+				else if(rotX > .9 || rotX < -.9){ //if multiple inputs come in after delay, timer is reset and rotation sequence begins
 					internalRotateTimer = rotateDelay;
 					SharpRotate(rotX);
 				}
