@@ -74,8 +74,8 @@ public class InteractableObject : MonoBehaviour {
     }
 
     private void ChangeParticleColor(ParticleSystem.MinMaxGradient color) {
-        ParticleSystem.MainModule j = InstantiatedParticles.GetComponent<ParticleSystem>().main;
-        j.startColor = color;
+        ParticleSystem.MainModule main = InstantiatedParticles.GetComponent<ParticleSystem>().main;
+        main.startColor = color;
     }
 	
 	private void OnCollisionEnter (Collision collision)
@@ -143,8 +143,8 @@ public class InteractableObject : MonoBehaviour {
         InstantiatedParticles.transform.localScale = new Vector3(1, 1, 1);
 
         if (isSticky) {
-            ParticleSystem.MainModule j = InstantiatedParticles.GetComponent<ParticleSystem>().main;
-            j.startColor = new Color(255 / 255.0f, 128 / 255.0f, 0 / 255.0f, 255 / 255.0f);
+            ParticleSystem.MainModule main = InstantiatedParticles.GetComponent<ParticleSystem>().main;
+            main.startColor = new Color(255 / 255.0f, 128 / 255.0f, 0 / 255.0f, 255 / 255.0f);
         }
 
         // Every member of a cluster must ignore the player, otherwise glued parts would push
