@@ -12,7 +12,7 @@ public class CameraVignette : MonoBehaviour
     public RawImage VignetteImage;
     private GlueObject GlueObjectScript;
     private bool GluingEnabled;
-    private bool Faiding = false;
+    private bool Fading = false;
     private float VignetteAlpha = 1.0f;
     private float VignetteAlphaChange = 0.35f;
     const float VIGNETTE_ALPHA_CHANGE = 0.35f;
@@ -43,7 +43,7 @@ public class CameraVignette : MonoBehaviour
         // would start.
         GluingEnabled = GlueObjectScript.GetGluingEnabled();
 
-        if (GluingEnabled && (Faiding == false))
+        if (GluingEnabled && (Fading == false))
         {
             PulseImageAlpha();
         }
@@ -51,7 +51,7 @@ public class CameraVignette : MonoBehaviour
 
     IEnumerator FadeVignetteIn()
     {
-        Faiding = true;
+        Fading = true;
         VignetteAlpha = 0.0f;
         // The step size is fixed from this one frame's deltaTime. At 90 fps that is 0.7/90 ≈
         // 0.0078 per frame, so reaching 0.5 takes about 64 frames.
@@ -61,12 +61,12 @@ public class CameraVignette : MonoBehaviour
             ChangeImageAlpha();
             yield return null;
         }
-        Faiding = false;
+        Fading = false;
     }
 
     IEnumerator FadeVignetteOut()
     {
-        Faiding = true;
+        Fading = true;
         VignetteAlphaChange = -0.7f * Time.deltaTime;
         while (VignetteAlpha > 0.0f)
         {
@@ -75,7 +75,7 @@ public class CameraVignette : MonoBehaviour
         }
         // The last alpha written can be slightly above zero; hiding the canvas covers that.
         CameraVignetteCanvas.SetActive(false);
-        Faiding = false;
+        Fading = false;
     }
 
     /// <summary>
