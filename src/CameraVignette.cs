@@ -14,7 +14,7 @@ public class CameraVignette : MonoBehaviour
     private bool GluingEnabled;
     private bool Fading = false;
     private float VignetteAlpha = 1.0f;
-    private float VignetteAlphaChange = 0.35f;
+    private float VignetteAlphaChange = VIGNETTE_ALPHA_CHANGE;
     const float VIGNETTE_ALPHA_CHANGE = 0.35f;
 
     void Start ()
