@@ -148,7 +148,7 @@ public class HighlightTargetedObject : MonoBehaviour
 
             ObjectIsHighlightable = ObjectInSight.tag == "Highlightable" || (ObjectInSight.tag == "Interactable" && ObjectInSight.GetComponent<InteractableObject>().carriable) || ObjectInSight.GetComponent<TextHandler>() != null;
 
-            is_text = (ObjectInSight.GetComponent<TextHandler>() != null) ? true : false;
+            is_text = ObjectInSight.GetComponent<TextHandler>() != null;
 
             // The lever is only highlightable once the player is closer than the lever's
             // MinDistanceToTurn.
