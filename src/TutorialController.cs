@@ -177,14 +177,14 @@ public class TutorialController : MonoBehaviour
     private void CheckGluing()
     {
         // The object is treated as glued while it belongs to a cluster.
-        bool Object = TutorialObject.GetComponent<InteractableObject>().Cluster != null;
+        bool ObjectIsGlued = TutorialObject.GetComponent<InteractableObject>().Cluster != null;
 
-        if(Object){
+        if(ObjectIsGlued){
             GlueDone = true;
         }
 
         // Unglue only counts after a glue, when the cluster has gone again.
-        if(GlueDone && !Object){
+        if(GlueDone && !ObjectIsGlued){
                 UnGlueDone = true;
         }
 
