@@ -85,14 +85,14 @@ public class ObjectCluster {
         if (ObjectCountUnderWater == GameObjects.Count)
         {
 
-            RespawnCluster2();
+            RespawnEachMember();
             ObjectCountUnderWater = 0;
         }
   }
 
 
 
-    private void RespawnCluster2()
+    private void RespawnEachMember()
     {
 
         // Holds the old set because DetachAll swaps in an empty one; this is what lets every
